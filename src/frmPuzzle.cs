@@ -156,7 +156,7 @@ namespace Sliding_Puzzle
         }
 
         // Best first, in a small list window
-        internal Form MostrarClasificacion()
+        internal void MostrarClasificacion()
         {
             ListBox lista = new ListBox { Dock = DockStyle.Fill };
             int posicion = 1;
@@ -165,7 +165,6 @@ namespace Sliding_Puzzle
             Form ventana = new Form { Text = "Clasificación", Size = new Size(420, 300), StartPosition = FormStartPosition.CenterParent };
             ventana.Controls.Add(lista);
             ventana.Show(this);
-            return ventana;
         }
         #endregion
     }

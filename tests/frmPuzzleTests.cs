@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.IO;
 using Xunit;
 
 namespace Sliding_Puzzle.Tests
