@@ -78,7 +78,7 @@ namespace Sliding_Puzzle
         {
             tablero = new clsTablero(tamano);
             tablero.Barajar(azar);
-            foreach (PictureBox celda in celdas) Controls.Remove(celda);
+            foreach (PictureBox celda in celdas) celda.Dispose(); // also takes it off the form
             celdas = new PictureBox[tamano, tamano];
             int arriba = menu.Height + 10;
             for (int f = 0; f < tamano; f++)
