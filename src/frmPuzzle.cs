@@ -15,7 +15,7 @@ namespace Sliding_Puzzle
         private readonly Random azar = new Random();
         internal clsTablero tablero;
         internal clsClasificacion clasificacion = new clsClasificacion(clsClasificacion.RutaPorDefecto);
-        internal enumThemes tema = enumThemes.Zen;
+        private enumThemes tema;
         internal PictureBox[,] celdas = new PictureBox[0, 0];
         internal MenuStrip menu = new MenuStrip();
         internal ToolStripTextBox txtJugador = new ToolStripTextBox();
@@ -59,8 +59,8 @@ namespace Sliding_Puzzle
 
             reloj.Interval = 1000;
             reloj.Tick += (s, e) => { tiempo = DateTime.Now - inicio; MostrarEstado(); };
-            CambiarTema(enumThemes.Zen);
             NuevoJuego(3);
+            CambiarTema(enumThemes.Zen);
         }
 
         private Button CrearBoton(Image imagen, enumDireccion direccion)
@@ -152,7 +152,7 @@ namespace Sliding_Puzzle
             BackgroundImage = Imagen("TexturaFondo");
             menu.BackgroundImage = Imagen("BackGroundMenu");
             estado.BackgroundImage = Imagen("BackGroundStatus");
-            if (tablero != null) Dibujar();
+            Dibujar();
         }
 
         // Best first, in a small list window
